@@ -1,4 +1,3 @@
-// Scans spreadsheet args[1] of folder args[0] and prints its sheets and typed fields.
 #:project ../src/BGDatabase.csproj
 using BansheeGz.BGDatabase;
 using Google.Apis.Sheets.v4;

@@ -1,4 +1,4 @@
-// Stand-in for the Google.Apis.Sheets.v4 package and the Google Sheets service: spreadsheet <id> is <folder>/<id>.json
+// Stand-in for the Google.Apis.Sheets.v4 package and the Google Sheets service: spreadsheet <id> is <folder>/<id>.json; a sheet [] holds only a chart
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -39,8 +39,8 @@ namespace Google.Apis.Sheets.v4
 
 			public Spreadsheet Execute()
 			{
-				return new Spreadsheet {Sheets = sheets.EnumerateObject().Select(sheet => new Sheet {Properties = new SheetProperties {Title = sheet.Name, GridProperties = new GridProperties
-					{RowCount = sheet.Value.GetArrayLength(), ColumnCount = sheet.Value.EnumerateArray().Select(row => row.GetArrayLength()).DefaultIfEmpty().Max()}}}).ToList()};
+				return new Spreadsheet {Sheets = sheets.EnumerateObject().Select(sheet => new Sheet {Properties = new SheetProperties {Title = sheet.Name, GridProperties = sheet.Value.GetArrayLength() == 0 ? null : new GridProperties
+					{RowCount = sheet.Value.GetArrayLength(), ColumnCount = sheet.Value.EnumerateArray().Select(row => row.GetArrayLength()).Max()}}}).ToList()};
 			}
 		}
 

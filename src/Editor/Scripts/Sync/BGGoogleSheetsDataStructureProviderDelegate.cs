@@ -147,6 +147,7 @@ namespace BansheeGz.BGDatabase
 
 				foreach (Sheet sheet in sheets)
 				{
+					if (sheet.Properties.GridProperties == null) continue;
 					string sheetName = sheet.Properties.Title;
 					BGSyncDataStructure.BGSyncMetaData meta = new BGSyncDataStructure.BGSyncMetaData(dataStructure, sheetName);
 					dataStructure.metas.Add(meta);
