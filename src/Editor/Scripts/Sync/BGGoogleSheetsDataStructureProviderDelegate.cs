@@ -115,20 +115,20 @@ namespace BansheeGz.BGDatabase
 				{
 					bool isBool = true;
 					bool isInt = true;
-					bool isFLoat = true;
+					bool isFloat = true;
 
 					foreach (string value in values)
 					{
 						if (isBool) isBool = "0".Equals(value) || "1".Equals(value);
 						if (isInt) isInt = int.TryParse(value, NumberStyles.Any, CultureInfo.InvariantCulture, out _);
-						if (isFLoat) isFLoat = float.TryParse(value, NumberStyles.Any, CultureInfo.InvariantCulture, out _);
+						if (isFloat) isFloat = float.TryParse(value, NumberStyles.Any, CultureInfo.InvariantCulture, out _);
 						
-						if(!isBool && !isInt && !isFLoat) break;
+						if(!isBool && !isInt && !isFloat) break;
 					}
 					if(values.Count == 0) return typeof(BGFieldString);
 					if (isBool) return typeof(BGFieldBool);
 					if (isInt) return typeof(BGFieldInt);
-					if (isFLoat) return typeof(BGFieldFloat);
+					if (isFloat) return typeof(BGFieldFloat);
 					return typeof(BGFieldString);
 				}
 			}
